@@ -116,6 +116,9 @@ namespace ZenlaNia.Logging
 		/// </summary>
 		private void AddLogEntriesToDocument(BatchLogSaveOptions options)
 		{
+			// Removes anything left in the document before the report is built again.
+			Document.RemoveAllChildren();
+
 			var builder = new DocumentBuilder(Document);
 
 			#region Header
@@ -325,13 +328,11 @@ namespace ZenlaNia.Logging
 					paragraphFormat.LeftIndent = 0;
 					break;
 				case BatchLogStyle.Message:
+				case BatchLogStyle.Message_Highlighted:
 					paragraphFormat.LeftIndent = 2;
 					break;
 				case BatchLogStyle.Description:
 					paragraphFormat.LeftIndent = 18;
-					break;
-				// The highlighted style keeps whatever indent the builder had before.
-				case BatchLogStyle.Message_Highlighted:
 					break;
 				default:
 					return;
@@ -354,9 +355,6 @@ namespace ZenlaNia.Logging
 		}
 		public void Save(string fileName)
 		{
-			// Removes anything left in the document before the report is built again.
-			Document.RemoveAllChildren();
-
 			var options = new BatchLogSaveOptions();
 
 			Save(fileName, options);
