@@ -13,7 +13,7 @@ namespace Aspose.Words.Saving
 
 		internal SaveFormat SaveFormat { get; private set; }
 
-		public static SaveOptions CreateSaveOptions(SaveFormat saveFormat) => saveFormat == SaveFormat.Html ? new HtmlSaveOptions(saveFormat) : new SaveOptions(saveFormat);
+		public static SaveOptions CreateSaveOptions(SaveFormat saveFormat) => new SaveOptions(saveFormat);
 	}
 	public class HtmlSaveOptions : SaveOptions
 	{
