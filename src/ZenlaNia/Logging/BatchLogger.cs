@@ -38,10 +38,9 @@ namespace ZenlaNia.Logging
 		/// </summary>
 		public static SKBitmap ErrorIcon => LazyInitializer.EnsureInitialized(ref  _errorIcon, () =>
 		{
-			var bitmap = Icons.Error;
 			using (var stream = new MemoryStream())
 			{
-				bitmap.Save(stream, ImageFormat.Png);
+				Icons.Error.Save(stream, ImageFormat.Png);
 				// Rewinds the stream so decoding starts at the PNG header and not at the end of
 				// the written data.
 				stream.Seek(0, SeekOrigin.Begin);
@@ -52,10 +51,9 @@ namespace ZenlaNia.Logging
 
 		public static SKBitmap WarningIcon => LazyInitializer.EnsureInitialized(ref  _warningIcon, () =>
 		{
-			var bitmap = Icons.Warning;
 			using (var stream = new MemoryStream())
 			{
-				bitmap.Save(stream, ImageFormat.Png);
+				Icons.Warning.Save(stream, ImageFormat.Png);
 				stream.Seek(0, SeekOrigin.Begin);
 				return SKBitmap.Decode(stream);
 			}
@@ -64,10 +62,9 @@ namespace ZenlaNia.Logging
 
 		public static SKBitmap InformationIcon => LazyInitializer.EnsureInitialized(ref  _informationIcon, () =>
 		{
-			var bitmap = Icons.Information;
 			using (var stream = new MemoryStream())
 			{
-				bitmap.Save(stream, ImageFormat.Png);
+				Icons.Information.Save(stream, ImageFormat.Png);
 				stream.Seek(0, SeekOrigin.Begin);
 				return SKBitmap.Decode(stream);
 			}
@@ -76,10 +73,9 @@ namespace ZenlaNia.Logging
 		
 		public static SKBitmap VerboseIcon => LazyInitializer.EnsureInitialized(ref  _verboseIcon, () =>
 		{
-			var bitmap = Icons.Verbose;
 			using (var stream = new MemoryStream())
 			{
-				bitmap.Save(stream, ImageFormat.Png);
+				Icons.Verbose.Save(stream, ImageFormat.Png);
 				stream.Seek(0, SeekOrigin.Begin);
 				return SKBitmap.Decode(stream);
 			}
@@ -355,9 +351,7 @@ namespace ZenlaNia.Logging
 		}
 		public void Save(string fileName)
 		{
-			var options = new BatchLogSaveOptions();
-
-			Save(fileName, options);
+			Save(fileName, new BatchLogSaveOptions());
 		}
 		public void Save(string fileName, BatchLogSaveOptions options)
 		{
@@ -367,8 +361,7 @@ namespace ZenlaNia.Logging
 		}
 		public void Save(Stream stream)
 		{
-			var options = new BatchLogSaveOptions();
-			Save(stream, options);
+			Save(stream, new BatchLogSaveOptions());
 		}
 		public void Save(Stream stream, BatchLogSaveOptions options)
 		{
