@@ -238,7 +238,7 @@ namespace ZenlaNia.Logging
 				// not read as format placeholders.
 				if(logEntry.Args == null || !logEntry.Args.Any())
 				{
-					builder.Writeln($"{logEntry.Description}");
+					builder.Writeln(logEntry.Description);
 				}
 				else
 				{
