@@ -41,7 +41,7 @@ namespace ZenlaNia.Tests
 		}
 		private static int Count(string text, string part) => Regex.Matches(text, Regex.Escape(part)).Count;
 
-		#region Jobs
+		#region Recording and saving
 		[Fact]
 		public void RecordedLevelsArePresent()
 		{
